@@ -358,7 +358,7 @@ public class menu : MonoBehaviour
         if (score >= highScore)
         {
             highScore = score;
-            highScoreText.text = "High Scrore "+highScore;
+            highScoreText.text = "High Score "+highScore;
             highScoreText.enabled = true;
             PlayerPrefs.SetInt("high", highScore);
         }
@@ -416,15 +416,14 @@ public class menu : MonoBehaviour
         settingsButtonImage.enabled = false;
         titleImage.enabled = false;
         groupPos = 0;
-        // Called before the score reset, so the level 1 text and flag are made before the
-        // leftovers below are cleared.
+        del = GameObject.FindGameObjectsWithTag("flag");
+        foreach (GameObject i in del)
+            Destroy(i);
+        // Called after the old flags are cleared, so the level 1 flag it makes stays.
         nextLevel();
         score = 0; //reset score
         scoreText.text = "Score " + score;
         //find all bits on the sceen and destroy them
-        del = GameObject.FindGameObjectsWithTag("flag");
-        foreach (GameObject i in del)
-            Destroy(i);
         del = GameObject.FindGameObjectsWithTag("shot");
         foreach (GameObject i in del)
             Destroy(i);
