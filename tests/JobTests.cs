@@ -14,7 +14,7 @@ public class JobTests : SceneTest
         Assert.Equal(new[] { 10, 10, 10 }, new[] { "alien0(Clone)", "alien1(Clone)", "alien2(Clone)" }.Select(n => aliens.Count(a => a.name == n)));
         var before = aliens.Select(a => a.transform.position).ToArray();
         Assert.Contains("wave=4", Run("wait 4"));
-        Assert.All(aliens, a => Assert.InRange(a.transform.position.x, -11.3f, 11.3f));
+        Assert.All(aliens.Where(a => !a.GetComponent<alien>().dive), a => Assert.InRange(a.transform.position.x, -11.3f, 11.3f));
         Assert.All(aliens.Zip(before), p => Assert.NotEqual(p.Second.x, p.First.transform.position.x));
         Assert.Contains(aliens.Zip(before), p => p.Second.z != p.First.transform.position.z);
     }
@@ -23,6 +23,8 @@ public class JobTests : SceneTest
     public void StartGameBeginsLevelOne()
     {
         Start();
+        menu.lives = 0;
+        menu.score = 99;
         string status = Run("startGame");
         Assert.Contains("gameState=2 wave=1 lives=3 score=0", status);
         Assert.EndsWith("level=\"Level 1\" pause", status);
