@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plugin's ad classes: no network, an interstitial loads at once and a shown ad is written out.
+// Stand-in for the Google Mobile Ads plugin's ad classes: no network; a loaded banner and a shown interstitial are written out, an interstitial loads at once.
 using System;
 
 namespace GoogleMobileAds.Api
