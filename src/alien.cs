@@ -68,7 +68,7 @@ public class alien : MonoBehaviour
             this.z = this.zpos;
             // A rot of 90 starts the loop phase tested in doDive.
             this.rot = 90f;
-            this.diveYSpeed = -UnityEngine.Random.Range(0.17f, 0.27f + menu.waveNum / 20);
+            this.diveYSpeed = -UnityEngine.Random.Range(0.17f, 0.27f + menu.waveNum / 20f);
             this.diveXSpeed = (float)(-this.side) * UnityEngine.Random.Range(0.03f, 0.2f);
             this.bendDir = -this.side;
             this.bendTimer = 0;

@@ -86,6 +86,17 @@ public class JobTests : SceneTest
             fellThrough |= diver.rejoin && diver.transform.position.z > 25f;
         }
         Assert.True(fellThrough && !diver.dive);
+        // The fall's top speed grows by wave: at wave 10 some of 30 fall faster than 0.27 a step.
+        menu.waveNum = 10;
+        var divers = Tagged("alien").Select(a => a.GetComponent<alien>()).ToArray();
+        foreach (var d in divers)
+        {
+            d.startDive();
+            d.bendTimer = -1;
+            d.z = 20f;
+        }
+        Run("wait 0.1");
+        Assert.Contains(divers, d => d.z < 20f - 1.1f);
     }
 
     [Fact]
