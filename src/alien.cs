@@ -81,11 +81,6 @@ public class alien : MonoBehaviour
     {
         this.live = true;
         this.shot1 = (GameObject)Resources.Load("alienShot", typeof(GameObject));
-        int i = 1;
-        if (i < 1)
-        {
-            i = 1;
-        }
         this.xpos = base.transform.position.x;
         this.zStartPos = base.transform.position.z;
         if (base.transform.name == "alien0(Clone)")
@@ -156,28 +151,27 @@ public class alien : MonoBehaviour
         {
             // The spin axis comes from the prefab name. The angle scales with z, so spinning
             // follows the fall.
-            int num = this.spinDir;
-            if (num == 0)
+            if (this.spinDir == 0)
             {
                 this.toRot = Quaternion.Euler(0f, this.z * this.diveSpin, 0f);
             }
-            else if (num == 1)
+            else if (this.spinDir == 1)
             {
                 this.toRot = Quaternion.Euler(0f, 0f, this.z * this.diveSpin);
             }
-            else if (num == 2)
+            else if (this.spinDir == 2)
             {
                 this.toRot = Quaternion.Euler(this.z * this.diveSpin, 0f, 0f);
             }
-            else if (num == 3)
+            else if (this.spinDir == 3)
             {
                 this.toRot = Quaternion.Euler(this.z * this.diveSpin, this.z * this.diveSpin, 0f);
             }
-            else if (num == 4)
+            else if (this.spinDir == 4)
             {
                 this.toRot = Quaternion.Euler(0f, this.z * this.diveSpin, this.z * this.diveSpin);
             }
-            else if (num == 5)
+            else if (this.spinDir == 5)
             {
                 this.toRot = Quaternion.Euler(this.z * this.diveSpin, this.z * this.diveSpin, this.z * this.diveSpin);
             }
