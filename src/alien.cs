@@ -46,7 +46,7 @@ public class alien : MonoBehaviour
             {
                 this.diveSpin = -this.diveSpin;
             }
-            ((AudioSource)this.GetComponent(typeof(AudioSource))).Play();
+            this.GetComponent<AudioSource>().Play();
             this.bendPos = -99f;
             // With integer bounds the maximum is excluded, so about one dive in seven gets a bend
             // height from 2 to 10. Otherwise -99 keeps the bend from triggering.
@@ -69,7 +69,7 @@ public class alien : MonoBehaviour
             // A rot of 90 starts the loop phase tested in doDive.
             this.rot = 90f;
             this.diveYSpeed = -UnityEngine.Random.Range(0.17f, 0.27f + menu.waveNum / 20f);
-            this.diveXSpeed = (float)(-this.side) * UnityEngine.Random.Range(0.03f, 0.2f);
+            this.diveXSpeed = -this.side * UnityEngine.Random.Range(0.03f, 0.2f);
             this.bendDir = -this.side;
             this.bendTimer = 0;
             this.dive = true;
@@ -119,7 +119,7 @@ public class alien : MonoBehaviour
             {
                 // The maximum is excluded, so at wave 0 with no kills this never fires. At wave 10
                 // with 50 kills it is 1..5039 against 4970, about 1.4% per step.
-                if ((float)UnityEngine.Random.Range(1, 5010 + menu.waveNum * 3) > 5010f - menu.aliensKilled * 0.8f)
+                if (UnityEngine.Random.Range(1, 5010 + menu.waveNum * 3) > 5010f - menu.aliensKilled * 0.8f)
                 {
                     this.fire();
                 }
@@ -128,7 +128,7 @@ public class alien : MonoBehaviour
             else
             {
                 this.doDive();
-                if ((float)UnityEngine.Random.Range(1, 5010 + menu.waveNum * 4) > 5010f - menu.aliensKilled * 0.8f)
+                if (UnityEngine.Random.Range(1, 5010 + menu.waveNum * 4) > 5010f - menu.aliensKilled * 0.8f)
                 {
                     this.fire();
                 }
@@ -192,8 +192,8 @@ public class alien : MonoBehaviour
                 }
                 else
                 {
-                    this.diveXSpeed = this.diveXSpeed - (float)this.bendDir / 30f;
-                    this.rot = this.rot + (float)this.bendDir * 8f;
+                    this.diveXSpeed = this.diveXSpeed - this.bendDir / 30f;
+                    this.rot = this.rot + this.bendDir * 8f;
                     this.z = this.z + this.diveYSpeed;
                     this.x = this.x + this.diveXSpeed;
                     this.bendTimer = this.bendTimer + 1;
@@ -205,7 +205,7 @@ public class alien : MonoBehaviour
             }
             else
             {
-                this.rot = this.rot + (float)this.side * 8f;
+                this.rot = this.rot + this.side * 8f;
                 this.z = this.z + Mathf.Sin(0.01745329f * this.rot) * 0.7f;
                 this.x = this.x - Mathf.Sin(0.01745329f * (this.rot + 90f)) * 0.2f;
             }

@@ -8,7 +8,7 @@ public class alienShot : MonoBehaviour
     private void Start()
     {
         // Speed rises 0.5 per wave plus up to 4 at random, capped at 30. Wave 10 gives 15 to 19.
-        this.shotSpeed = 10f + (float)menu.waveNum * 0.5f + UnityEngine.Random.Range(0f, 4f);
+        this.shotSpeed = 10f + menu.waveNum * 0.5f + UnityEngine.Random.Range(0f, 4f);
         if (this.shotSpeed > 30f)
         {
             this.shotSpeed = 30f;

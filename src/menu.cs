@@ -333,7 +333,7 @@ public class menu : MonoBehaviour
         // Resets the count the next level is cleared against; myShot decrements it on each kill.
         aliensLeft = 30;
 		//flag for new next level
-		Instantiate(Resources.Load("flag1"),new Vector3(-3.8f + (float)waveNum*0.2f,10.2f,-2),Quaternion.Euler(24,0,0));
+		Instantiate(Resources.Load("flag1"),new Vector3(-3.8f + waveNum*0.2f,10.2f,-2),Quaternion.Euler(24,0,0));
         levelText.text = "Level "+waveNum;
         levelText.enabled = true;
         // No interstitial before level 1, so starting a game is not interrupted by an ad.
