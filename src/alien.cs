@@ -177,7 +177,7 @@ public class alien : MonoBehaviour
             }
             // The loop runs while bendTimer is 0 and rot is in (0,315) or (-125,0). From 90 at 8
             // per step this is 29 steps for side 1 and 27 for side -1.
-            if ((this.bendTimer == 0 && (this.rot < 315f && this.rot > 0f) || this.bendTimer == 0 && this.rot < 0f && this.rot > -125f ? false : true))
+            if (!(this.bendTimer == 0 && (this.rot < 315f && this.rot > 0f) || this.bendTimer == 0 && this.rot < 0f && this.rot > -125f))
             {
                 // A bendTimer of 0 means straight fall until bendPos. Values 1..9 are bend steps,
                 // and -1 means the bend is done.
