@@ -206,8 +206,8 @@ public class alien : MonoBehaviour
             else
             {
                 this.rot = this.rot + this.side * 8f;
-                this.z = this.z + Mathf.Sin(0.01745329f * this.rot) * 0.7f;
-                this.x = this.x - Mathf.Sin(0.01745329f * (this.rot + 90f)) * 0.2f;
+                this.z = this.z + Mathf.Sin(Mathf.Deg2Rad * this.rot) * 0.7f;
+                this.x = this.x - Mathf.Sin(Mathf.Deg2Rad * (this.rot + 90f)) * 0.2f;
             }
             // Below -5 the ship restarts at z 30 above its slot and descends in rejoin mode.
             if (this.z < -5f)

@@ -65,6 +65,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Sin(float f) => (float)Math.Sin(f);
+        public const float Deg2Rad = (float)(Math.PI / 180);
     }
 
     public static class Random
