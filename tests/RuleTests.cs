@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules and branches the jobs rest on.
+// The rules and branches the game's features rest on.
 public class RuleTests : SceneTest
 {
     [Theory]

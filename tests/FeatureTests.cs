@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test for each job in JOBS.md, through the example's scene.
-public class JobTests : SceneTest
+// One test for each thing the game does, through the example's scene.
+public class FeatureTests : SceneTest
 {
     [Fact]
     public void TitleScreenShowsTheMenuAndASwayingFormation()
